@@ -1,0 +1,82 @@
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.dispatcher.eventdispatcher.impl;
+using strange.extensions.mediation.api;
+using strange.extensions.mediation.impl;
+using strange.extensions.pool.api;
+using System;
+using System.Threading;
+using UnityEngine;
+using Json;
+
+namespace PlayerTrackingSystem
+{
+    public class WebSocketClient
+    {
+        private global::WebSocketSharp.WebSocket ws;
+        private MessageQueue sendQueue;
+        public Thread myThread;
+        private volatile bool _shouldStop;
+        private bool connecting;
+
+        public WebSocketClient()
+        {
+        }
+
+        public void connect(string ServerIP)
+        {
+            ws = new global::WebSocketSharp.WebSocket(ServerIP + "/User");
+            ws.OnOpen += OnOpen;
+            ws.OnClose += OnClose;
+            ws.OnError += OnError;
+            ws.OnMessage += OnMessage;
+            ws.WaitTime = TimeSpan.FromSeconds(30);
+            sendQueue = new MessageQueue();
+            myThread = new Thread(new ThreadStart(Run));
+            myThread.Start();
+        }
+
+        private void Run()
+        {
+            while (!_shouldStop)
+            {
+                if (ws.IsAlive)
+                {
+                    if (sendQueue.Count() > 0)
+                    {
+                        ws.Send((string)sendQueue.Dequeue());
+                    }
+                }
+                else if (!connecting)
+                {
+                    connecting = true;
+                    ws.Connect();
+                }
+                Thread.Sleep(500);
+            }
+        }
+
+        private void OnOpen(object sender, EventArgs e)
+        {
+        }
+
+        private void OnMessage(object sender, global::WebSocketSharp.MessageEventArgs e)
+        {
+        }
+
+        private void OnClose(object sender, global::WebSocketSharp.CloseEventArgs e)
+        {
+            connecting = false;
+        }
+
+        private void OnError(object sender, global::WebSocketSharp.ErrorEventArgs e)
+        {
+        }
+
+        public void SendData(string data)
+        {
+            ws.Send(data);
+        }
+    }
+}
