@@ -79,15 +79,15 @@ public class ChangeStateCommand : EventCommand
 				state.currentState = GamesEvent.GameStates.REEL_ROLLING;
 				break;
 
-			case (int)GamesEvent.GameEvents.REEL_ALL_STOP:
+			case (int)GamesEvent.GameEvents.ON_ALL_REEL_IS_STOPED:
 				state.currentState = GamesEvent.GameStates.ALL_REEL_STOPED;
 				break;
 
-			case (int)GamesEvent.GameEvents.START_SHOW_WIN_LINE:
+			case (int)ReelEvent.ReelEvents.START_SHOW_WIN_LINE:
 				state.currentState = GamesEvent.GameStates.SHOW_ALL_WIN_LINES;
 				break;
 
-			case (int)GamesEvent.GameEvents.START_SHOW_ALL_WIN_LINE_OVER:
+			case (int)GamesEvent.GameEvents.SHOW_ALL_WIN_LINES_OVER:
 				state.currentState = GamesEvent.GameStates.SHOW_ALL_WIN_LINES_OVER;
 				break;
 
@@ -95,21 +95,21 @@ public class ChangeStateCommand : EventCommand
 				state.currentState = GamesEvent.GameStates.SHOW_WIN_LINE;
 				break;
 
-			case (int)ReelEvent.ReelEvents.SHOW_WIN_LINE_DONE:
+			case (int)GamesEvent.GameEvents.SHOW_WIN_LINE_OVER:
 			case (int)ReelEvent.ReelEvents.SHOW_FREE_WIN_DONE:
 				state.currentState = GamesEvent.GameStates.SHOW_WIN_DONE;
 				break;
 
-			case (int)GamesEvent.GameEvents.TO_DENOM:
+			case (int)GamesEvent.GameEvents.CHANGE_TO_DENOM:
 				state.currentState = GamesEvent.GameStates.DENOM;
 				break;
 
-			case (int)GamesEvent.GameEvents.TO_HELP:
+			case (int)GamesEvent.GameEvents.CHANGE_TO_HELP:
 			case (int)GamesEvent.GameEvents.TO_HELP_FROM_OTHER:
 				state.currentState = GamesEvent.GameStates.HELP; 
 				break;
 
-			case (int)GamesEvent.GameEvents.START_GAMBLE:
+			case (int)GamesEvent.GameEvents.CHANGE_TO_GAMBLE:
 				state.currentState = GamesEvent.GameStates.GAMBLE;
 				state.currentScene = GamesEvent.GameScenes.GAMBLE;
 				break;
@@ -128,7 +128,7 @@ public class ChangeStateCommand : EventCommand
 				state.currentState = GamesEvent.GameStates.AUTO_PLAY_WAIT_SPIN;
 				break;
 
-			case (int)GamesEvent.GameEvents.TO_RECENT_GAME_STATE:
+			case (int)GamesEvent.GameEvents.ON_HISTORY_MODE:
 				state.currentState = GamesEvent.GameStates.HISTORY;
 				break;
 
@@ -163,27 +163,27 @@ public class ChangeStateCommand : EventCommand
 				state.currentState = GamesEvent.GameStates.GAME_IDLE;
 				break;
 
-			case (int)GamesEvent.GameEvents.REQUEST_HAND_PAY:
+			case (int)GamesEvent.GameEvents.HAND_PAY:
 				state.currentState = GamesEvent.GameStates.HAND_PAY;
 				break;
 
 			// An attendant reset also marks the key-out state as RELEASED, so idle is reached with
 			// the key released.
-			case (int)GamesEvent.GameEvents.HAND_PAY_ATTENANT_RESET:
+			case (int)GamesEvent.GameEvents.HAND_PAY_CLOSE:
 				state.currentState = GamesEvent.GameStates.GAME_IDLE;
 				state.AttendantKeyOutState = GamesEvent.AttendantKeyOutState.RELEASED;
 				break;
 
-			case (int)GamesEvent.GameEvents.REQUEST_CASHOVER:
+			case (int)GamesEvent.GameEvents.CASH_OVER:
 				state.currentState = GamesEvent.GameStates.CASH_OVER;
 				break;
 
-			case (int)GamesEvent.GameEvents.CASH_OVER_ATTENDANT_RESET:
+			case (int)GamesEvent.GameEvents.CASH_OVER_CLOSE:
 				state.currentState = GamesEvent.GameStates.GAME_IDLE;
 				state.AttendantKeyOutState = GamesEvent.AttendantKeyOutState.RELEASED;
 				break;
 
-			case (int)WinEffectEvent.WinEffectEvents.ON_SHOW_JACKPOT_SCREEN:
+			case (int)GamesEvent.GameEvents.SHOW_HIT_JP:
 				state.currentState = GamesEvent.GameStates.JACKPOT;
 				break;
 		}

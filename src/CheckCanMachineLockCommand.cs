@@ -4,8 +4,8 @@ using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 
 /// <summary>
-/// Only queues the server's lock request. CheckCanSpinCommand applies it on the next base-game spin
-/// attempt that has no pending win.
+/// Queues the server's lock request and marks that the machine wants a lock. CheckCanSpinCommand
+/// applies it on the next base-game spin attempt that has no pending win.
 /// </summary>
 public class CheckCanMachineLockCommand : EventCommand
 {
@@ -22,5 +22,6 @@ public class CheckCanMachineLockCommand : EventCommand
 	public override void Execute ()
 	{
 		systemobj.serverLockCommands.Enqueue (evt.data);
+		state.machineWantLock = true;
 	}
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using SmartFoxClientAPI.Data;
-using SmartFoxClientAPI;
 using System;
 
 public class CheckCanSpinCommand : EventCommand

@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using SmartFoxClientAPI.Data;
 
 public class CheckReturnBaseShowWinCommand : EventCommand
 {

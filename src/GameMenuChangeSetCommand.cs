@@ -3,7 +3,6 @@ using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using System;
-using SmartFoxClientAPI.Data;
 
 public class GameMenuChangeSetCommand : EventCommand
 {

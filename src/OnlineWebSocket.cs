@@ -1,6 +1,6 @@
 #define DebugMode
-using GamesEvent;
-using ReelEvent;
+using static GamesEvent;
+using static ReelEvent;
 using strange.extensions.command.api;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.api;
@@ -9,7 +9,7 @@ using strange.extensions.dispatcher.eventdispatcher.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.pool.api;
-using SystemEvent;
+using static SystemEvent;
 using System;
 using System.Security.Cryptography;
 using System.Threading;
@@ -83,10 +83,10 @@ public class OnlineWebSocket : IWebSocket
     {
         ws = new global::WebSocketSharp.WebSocket(ServerIP + "/User");
         ws.WaitTime = TimeSpan.FromSeconds(10);
-        ws.OnOpen = OnOpen;
-        ws.OnClose = OnClose;
-        ws.OnError = OnError;
-        ws.OnMessage = OnMessage;
+        ws.OnOpen += OnOpen;
+        ws.OnClose += OnClose;
+        ws.OnError += OnError;
+        ws.OnMessage += OnMessage;
         sendQueue = new MessageQueue();
         dataQueue = new MessageQueue();
         myAes = new AesManaged();

@@ -144,7 +144,7 @@ public class PlayerWinMediator : CommonMediator
         iTween.ValueTo(view.gameObject, args);
         haveTween = true;
 
-        if (state.bigwinState == GamesEvent.BigWinStates.OFF)
+        if (state.bigwinState == GamesEvent.BigwinStates.BIG_WIN_OFF)
         {
             audio.clip = scoring;
             audio.loop = true;
@@ -193,7 +193,7 @@ public class PlayerWinMediator : CommonMediator
             win.text = string.Format("{0:#,0}", rng.sumFreeWinAmount);
         }
 
-        if (state.bigwinState == GamesEvent.BigWinStates.OFF)
+        if (state.bigwinState == GamesEvent.BigwinStates.BIG_WIN_OFF)
         {
             audio.clip = scoringEnd;
             audio.loop = false;

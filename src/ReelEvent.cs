@@ -22,6 +22,8 @@ public class ReelEvent:MonoBehaviour
 		START_SHOW_HISTORY_WIN_LINE,
 		REEL_ADD_SYMBOL,
 		REEL_ADD_SYMBOL_OVER,
-		REEL_LOCK
+		REEL_LOCK,
+		// A value of its own: ChangeStateCommand compares it by value with other enums.
+		SHOW_FREE_WIN_DONE = 200
 	}
 }

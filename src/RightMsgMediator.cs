@@ -93,7 +93,7 @@ public class RightMsgMediator : CommonMediator
         }
         else
         {
-            if (state.currentState == GamesEvent.GameStates.SPIN)
+            if (state.currentState == GamesEvent.GameStates.REEL_ROLLING)
             {
                 txt.text = getSpinMsgByLanguage();
             }

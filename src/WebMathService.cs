@@ -1,8 +1,8 @@
 using Json;
 using strange.extensions.dispatcher.api;
 using System;
-using GamesEvent;
-using ReelEvent;
+using static GamesEvent;
+using static ReelEvent;
 using GameWebSocketServer;
 using UnityEngine;
 
@@ -49,6 +49,7 @@ public class WebMathService : IMathService
         strips.reelYCount = 3;
         reelData.nowIconIndex = new int[strips.reelXCount];
         reelData.stopIndex = new int[strips.reelXCount];
+        reelData.reelLocked = new bool[strips.reelXCount];
     }
 
     public virtual uint[] getReelRNG()

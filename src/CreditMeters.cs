@@ -1,0 +1,12 @@
+public interface ICreditMeters
+{
+}
+
+//---------------------------------------------------------------------------//
+// class
+//---------------------------------------------------------------------------//
+public class CreditMeters : ICreditMeters
+{
+	public CreditMeters()
+	{}
+}

@@ -1,0 +1,12 @@
+public interface IGambleGameHistory
+{
+}
+
+//---------------------------------------------------------------------------//
+// class
+//---------------------------------------------------------------------------//
+public class GambleGameHistory : IGambleGameHistory
+{
+	public GambleGameHistory()
+	{}
+}

@@ -1,0 +1,5 @@
+public interface IOutputMeters
+{
+	ulong CreditOut { get; set; }
+	bool CreditOutPushing { get; set; }
+}

@@ -1,0 +1,4 @@
+public interface IRollWinTime
+{
+	float getRollingTimeByWinAmount( double winAmount );
+}
