@@ -43,7 +43,13 @@ public class LineAndBetMediator : CommonMediator
 	protected void Listen(bool IsListen)
 	{
 		view.dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.ON_DESTROY,OnRemove);
+		view.dispatcher.UpdateListener(IsListen, ButtonEvent.ButtonEvents.SPIN_BUTTON_ON_CLICK, onClick);
 		dispatcher.UpdateListener (IsListen, GamesEvent.GameEvents.CHANGE_BET, onChangeBet);
+	}
+
+	// The view's click is a spin click, sent on as a Spin press like the spin button's.
+	protected void onClick(){
+		dispatcher.Dispatch (IOButtonEvent.InputButtonEvents.Spin, IOButtonEvent.ButtonStatus.PRESSED);
 	}
 
 	protected void onChangeBet(){		
