@@ -2,13 +2,17 @@
 // the client on this machine: one account, the settings it holds, random stops and cards.
 // Usage: dotnet run --project stubs/GameServer -- ws://127.0.0.1:PORT   (service path /User)
 // Typed lines push to every client: jackpot | hit | brocast | info TEXT
+// It serves websockets with .NET's HttpListener: websocket-sharp's own server, on .NET, drops a
+// connection whose first message arrives while the session opens (its open() calls
+// Delegate.BeginInvoke, which .NET does not support), and the client logs in at once.
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.WebSockets;
+using System.Text;
 using System.Threading;
 using Json;
 using GameWebSocketServer;
-using WebSocketSharp;
-using WebSocketSharp.Server;
 
 namespace GameServerStandIn
 {
@@ -20,17 +24,42 @@ namespace GameServerStandIn
     }
 
     /// <summary>One connected client; remembers the player's credit.</summary>
-    class PlayerSession : WebSocketBehavior
+    class PlayerSession
     {
         public double Credit;
+        public WebSocket Socket;
 
-        protected override void OnMessage(MessageEventArgs e)
+        public void Send(string text)
         {
-            string reply = GameServer.Answer(this, e.Data);
-            if (reply != null)
+            lock (this)
             {
-                Send(reply);
+                Socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
             }
+        }
+
+        /// <summary>Answers each text message until the client closes.</summary>
+        public async void Serve()
+        {
+            byte[] buffer = new byte[65536];
+            StringBuilder text = new StringBuilder();
+            try
+            {
+                while (Socket.State == WebSocketState.Open)
+                {
+                    WebSocketReceiveResult got = await Socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                    if (got.MessageType == WebSocketMessageType.Close) break;
+                    text.Append(Encoding.UTF8.GetString(buffer, 0, got.Count));
+                    if (!got.EndOfMessage) continue;
+                    string reply = GameServer.Answer(this, text.ToString());
+                    text.Clear();
+                    if (reply != null) Send(reply);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("session ended: " + e.Message);
+            }
+            lock (GameServer.sessions) GameServer.sessions.Remove(this);
         }
     }
 
@@ -42,14 +71,33 @@ namespace GameServerStandIn
         static readonly decimal[] poolAmt = { 5000, 1000, 100 };
         static readonly int[][] strips = MakeStrips();
         static long serialNumber = 0;
-        static WebSocketServer server;
+        internal static readonly List<PlayerSession> sessions = new List<PlayerSession>();
 
-        public static WebSocketServer Start(string url)
+        /// <summary>Listens for websockets on the url's path /User, e.g. ws://127.0.0.1:18080.</summary>
+        public static void Start(string url)
         {
-            server = new WebSocketServer(url);
-            server.AddWebSocketService<PlayerSession>("/User");
-            server.Start();
-            return server;
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(url.Replace("ws://", "http://").TrimEnd('/') + "/");
+            listener.Start();
+            Thread accept = new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    if (context.Request.Url.AbsolutePath != "/User" || !context.Request.IsWebSocketRequest)
+                    {
+                        context.Response.StatusCode = 404;
+                        context.Response.Close();
+                        continue;
+                    }
+                    PlayerSession session = new PlayerSession();
+                    session.Socket = context.AcceptWebSocketAsync(null).Result.WebSocket;
+                    lock (sessions) sessions.Add(session);
+                    session.Serve();
+                }
+            });
+            accept.IsBackground = true;
+            accept.Start();
         }
 
         public static void Push(string type)
@@ -77,9 +125,10 @@ namespace GameServerStandIn
                 Console.WriteLine("type: jackpot | hit | brocast | info TEXT");
                 return;
             }
-            if (server != null && server.IsListening)
+            string text = Encode(msg);
+            lock (sessions)
             {
-                server.WebSocketServices["/User"].Sessions.Broadcast(Encode(msg));
+                foreach (PlayerSession session in sessions) session.Send(text);
             }
         }
 
