@@ -138,6 +138,9 @@ namespace GameServerStandIn
             switch (JSONHelper.Deserialize<RecvType>(text).Type)
             {
                 case "PlayerReqestLogin":
+                    // The client logs in from its OnOpen handler, and websocket-sharp's client, on
+                    // .NET, fails its Connect when a message arrives before that handler returns.
+                    Thread.Sleep(100);
                     PlayerReqestLogin login = JSONHelper.Deserialize<PlayerReqestLogin>(text);
                     ServerResponseLogin loginReply = new ServerResponseLogin();
                     if (login.Account != Account || login.Password != Password)
