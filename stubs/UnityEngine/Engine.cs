@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static double time;
 		internal static float deltaTime;
+		private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>The host places a loaded scene's objects by the scene's name.</summary>
 		public static Action<string> placeScene;
@@ -91,11 +92,16 @@ namespace UnityEngine
 		/// <summary>Calls a method by name, public or not, as the engine calls its messages.</summary>
 		internal static void Call(object target, string name, object arg)
 		{
-			MethodInfo method = null;
-			for (Type t = target.GetType(); t != null && method == null; t = t.BaseType)
+			MethodInfo method;
+			string key = target.GetType().FullName + "." + name;
+			if (!methods.TryGetValue(key, out method))
 			{
-				method = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
+				for (Type t = target.GetType(); t != null && method == null; t = t.BaseType)
+				{
+					method = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+						.FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
+				}
+				methods[key] = method;
 			}
 			if (method == null) return;
 			try
