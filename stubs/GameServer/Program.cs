@@ -23,10 +23,9 @@ namespace GameServerStandIn
         public string Decode(string s) { return Decryptor(s); }
     }
 
-    /// <summary>One connected client; remembers the player's credit.</summary>
+    /// <summary>One connected client.</summary>
     class PlayerSession
     {
-        public double Credit;
         public WebSocket Socket;
 
         public void Send(string text)
@@ -50,7 +49,7 @@ namespace GameServerStandIn
                     if (got.MessageType == WebSocketMessageType.Close) break;
                     text.Append(Encoding.UTF8.GetString(buffer, 0, got.Count));
                     if (!got.EndOfMessage) continue;
-                    string reply = GameServer.Answer(this, text.ToString());
+                    string reply = GameServer.Answer(text.ToString());
                     text.Clear();
                     if (reply != null) Send(reply);
                 }
@@ -132,7 +131,7 @@ namespace GameServerStandIn
             }
         }
 
-        internal static string Answer(PlayerSession session, string data)
+        internal static string Answer(string data)
         {
             string text = codec.Decode(data);
             switch (JSONHelper.Deserialize<RecvType>(text).Type)
@@ -148,9 +147,8 @@ namespace GameServerStandIn
                         loginReply.ErrCode = "LoginFail";
                         return Encode(loginReply);
                     }
-                    session.Credit = 100.0;
                     LoginMsg m = new LoginMsg();
-                    m.PlayerCredit = session.Credit;
+                    m.PlayerCredit = 100.0;
                     m.Lines = new int[] { 25 };
                     m.Bets = new int[] { 1, 2, 3, 5, 10 };
                     m.CreditLimit = 100000;
@@ -175,8 +173,6 @@ namespace GameServerStandIn
                     for (int i = 0; i < 10; i++) stripReply.Msg.SymbolID[i] = "S" + i;
                     return Encode(stripReply);
                 case "PlayerRequestGameStart":
-                    PlayerRequestGameStart spin = JSONHelper.Deserialize<PlayerRequestGameStart>(text);
-                    session.Credit = Math.Round(session.Credit - spin.Bet * spin.Denom, 2);
                     ServerResponseGameStart spinReply = new ServerResponseGameStart();
                     spinReply.Success = true;
                     spinReply.Msg = new GameStartMsg();

@@ -130,7 +130,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return Engine.deltaTime; } }
 	}
 
