@@ -67,12 +67,14 @@ public class ChangeTypeJSceneCommand : EventCommand
 			loadBundle ("base_game");
 			objs.baseAllObjinitDone = false;
             Application.LoadLevel ("BaseGameSceneTypeJ");
+            dispatcher.Dispatch (SystemEvent.SystemEvents.BACK_BASE_SCENE);
 
 		} else if (evt.type.Equals (GamesEvent.GameEvents.RETURN_TO_BASE_GAME_FROM_GAMBLE)) {
 			state.lastScene = GamesEvent.GameScenes.GAMBLE;
 			loadBundle ("base_game");
 			objs.baseAllObjinitDone = false;
             Application.LoadLevel ("BaseGameSceneTypeJ");
+            dispatcher.Dispatch (SystemEvent.SystemEvents.BACK_BASE_SCENE);
 
 		} else if (evt.type.Equals (GamesEvent.GameEvents.CHANGE_TO_GAMBLE)) {
 			state.lastScene = GamesEvent.GameScenes.BASE_GAME;
@@ -88,6 +90,7 @@ public class ChangeTypeJSceneCommand : EventCommand
             loadBundle("base_game");
             objs.baseAllObjinitDone = false;
             Application.LoadLevel ("BaseGameSceneTypeJ");
+            dispatcher.Dispatch (SystemEvent.SystemEvents.BACK_BASE_SCENE);
 
 		} else if (evt.type.Equals (GamesEvent.GameEvents.TO_CHECK_ACCOUNT)) {
 			// Leaves lastScene unchanged.

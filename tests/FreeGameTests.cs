@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using GameWebSocketServer;
 using UnityEngine;
 using Xunit;
 using static GamesEvent;
@@ -57,7 +59,10 @@ public class FreeGameTests
 		Assert.False(Game.Part<SpriteRenderer>("FreeCompleteBoard", "Start").enabled);
 		Assert.Contains(GameEvents.CHANGE_AUTO_SWITCH, g.seen);
 
-		g.Get<IMathRNG>().sumFreeWinAmount = 1234;
+		IMathRNG rng = g.Get<IMathRNG>();
+		List<WinLine> saved = new List<WinLine> { new WinLine { SymbolID = 3 } };
+		rng.backupwinLineDatas = saved;
+		rng.sumFreeWinAmount = 1234;
 		g.dispatcher.Dispatch(GameEvents.FREE_GAME_COMPLETED);
 		Assert.Equal("1,234", Game.Text("FreeCompleteBoard", "FreeGameWin"));
 		Assert.True(Game.Part<SpriteRenderer>("FreeCompleteBoard", "Complete").enabled);
@@ -65,8 +70,15 @@ public class FreeGameTests
 		Assert.Equal(0, g.Count(GameEvents.RETURN_TO_BASE_GAME));
 		g.Run(0.2f);
 		Assert.Equal(1, g.Count(GameEvents.RETURN_TO_BASE_GAME));
-		g.Run(0.1f);
-		Assert.NotNull(GameObject.Find("SpinButton"));
+		g.Run(0.3f);
+		Assert.Equal(GameScenes.BASE_GAME, g.Get<IGameState>().currentScene);
+		Assert.Equal(2, g.Count(GameEvents.ON_BASE_GAME));
+		Assert.Equal(1, g.Count(ReelEvent.ReelEvents.START_SHOW_WIN_LINE));
+		Assert.Same(saved, rng.winLineDatas);
+
+		g.Click("SpinButton");
+		Assert.Equal(99.75, g.Get<IGameData>().cash);
+		Assert.Equal(9975, g.Get<IGameData>().credit);
 	}
 
 	[Fact]

@@ -154,7 +154,6 @@ public class StartTests
 
 		// Back to base: the flags of the objects that reported before the load count no more.
 		g.dispatcher.Dispatch(GameEvents.RETURN_TO_BASE_GAME_FROM_GAMBLE);
-		g.dispatcher.Dispatch(SystemEvent.SystemEvents.BACK_BASE_SCENE);
 		Assert.False(g.Get<IGameObj>().baseGameCheck());
 		g.Run(0.3f);
 		Assert.Equal(2, g.Count(GameEvents.ON_BASE_GAME));
