@@ -118,6 +118,7 @@ public class ChangeTypeJSceneCommand : EventCommand
 				WWW www = WWW.LoadFromCacheOrDownload ("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
 				dispatcher.Dispatch (SystemEvent.SystemEvents.INIT_LOG, "end loadBundle");
 				objs.baseGameBundle = www.assetBundle;
+				www.Dispose ();
 			}
 			break;
 
@@ -125,6 +126,7 @@ public class ChangeTypeJSceneCommand : EventCommand
 			if (objs.gambleBundle == null) {
 				WWW www = WWW.LoadFromCacheOrDownload ("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
 				objs.gambleBundle = www.assetBundle;
+				www.Dispose ();
 			}
 			break;
 
@@ -140,6 +142,7 @@ public class ChangeTypeJSceneCommand : EventCommand
 			if (objs.freeGameBundle == null) {
 				WWW www = WWW.LoadFromCacheOrDownload ("jar:file://" + Application.dataPath + "!/assets/" + sceneName + "_" + game.language, 1);
 				objs.freeGameBundle = www.assetBundle;
+				www.Dispose ();
 			}
 			break;
 		}
@@ -153,6 +156,7 @@ public class ChangeTypeJSceneCommand : EventCommand
 		if (objs.screenBundle == null) {
 			WWW www = WWW.LoadFromCacheOrDownload ("jar:file://" + Application.dataPath + "!/assets/" + "screen_16_9", 1);
 			objs.screenBundle = www.assetBundle;
+			www.Dispose ();
 		}
 	}
 

@@ -54,6 +54,11 @@ public class DenomCameraMediator : EventMediator
 	private void showCamera()
 	{
 		camera.enabled = true;
+		// An earlier timer is stopped first, as the field keeps only the newest.
+		if (coroutine != null) 
+		{
+			view.StopCoroutine (coroutine);
+		}
 		// The coroutine is kept so hideCamera or OnRemove can stop it.
 		coroutine = returnToBase ();
 		view.StartCoroutine (coroutine);

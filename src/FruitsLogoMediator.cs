@@ -79,9 +79,9 @@ public class FruitsLogoMediator : LogoMediator
 
     protected IEnumerator audioLoopPlay()
     {
-        // Next(1, 10) excludes its upper bound and never returns 0, so the opening clip is never
-        // the looped main track.
-        nowPlayIndex = action.Next(1, 10);
+        // Next(1, 11) gives one of the numbered clips in slots 1 to 10, never the looped main
+        // track in slot 0.
+        nowPlayIndex = action.Next(1, 11);
         audio.clip = backgroundAudios[nowPlayIndex];
         audio.loop = false;
         audio.volume = game.voiceLevel;

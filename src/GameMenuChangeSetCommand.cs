@@ -23,8 +23,6 @@ public class GameMenuChangeSetCommand : EventCommand
 
 	public override void Execute ()
 	{
-		// Example: limit 500 with denom 0.05 gives 10000.
-		game.gambleWinLimit = Convert.ToUInt64 (functionSet.MaxDoubleUpCentLimit / Math.Round (game.denom, 3));
 		game.gambleMaxTimesLimit = (byte)plat.GetDoubleUpTimesLimit(false);
 
 		if (game.betList.Length != plat.GetMaxBetMultipleLimit(false))
@@ -59,6 +57,9 @@ public class GameMenuChangeSetCommand : EventCommand
 				}
 			}
 		}
+
+		// Taken from the denom chosen above. Example: limit 500 with denom 0.05 gives 10000.
+		game.gambleWinLimit = Convert.ToUInt64 (functionSet.MaxDoubleUpCentLimit / Math.Round (game.denom, 3));
 
 		baseHistory.resetData ();
 		// Restores the RNG saved by FirstIntoGameMenuCommand after history is reset.

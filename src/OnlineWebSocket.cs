@@ -55,6 +55,8 @@ public class OnlineWebSocket : IWebSocket
     public ISystemObj systemobj { get; set; }
     [Inject]
     public IJPPoolsData jpPools { get; set; }
+    [Inject]
+    public IPlatFormService plat { get; set; }
 
     protected MonoBehaviour root;
     protected IEnumerator loop;
@@ -146,8 +148,9 @@ public class OnlineWebSocket : IWebSocket
                         dispatcher.Dispatch(SystemEvents.INIT_LOG, "Login " + loginData.Success);
                         if (loginData.Success)
                         {
-                            initGameSetting(loginData);
+                            // Cleared first: initGameSetting starts the wait for the strips.
                             waitResponse = false;
+                            initGameSetting(loginData);
                         }
                         else
                         {
@@ -321,6 +324,7 @@ public class OnlineWebSocket : IWebSocket
         dataQueue.Clear();
         systemobj.websocketOffLine = true;
         systemobj.websocketOffLineErrorCode = errorMsg;
+        waitResponse = false;
     }
     protected void OnClose(object sender, global::WebSocketSharp.CloseEventArgs e)
     {
@@ -381,7 +385,7 @@ public class OnlineWebSocket : IWebSocket
             functionSet.DenomSelection[i] = true;
         }
 
-        game.gambleMaxTimesLimit = (byte)loginData.Msg.GambleLimit;
+        game.gambleMaxTimesLimit = (byte)plat.GetDoubleUpTimesLimit(false);
         game.gambleTimesLimit = game.gambleMaxTimesLimit;
         game.gambleWinLimit = Convert.ToUInt64(Math.Round(functionSet.MaxDoubleUpCentLimit / Math.Round(game.denom, 3), 4));
 

@@ -28,7 +28,7 @@ public struct strEventTime
 	/// Produces text like 2024/03/05  07:09:02, with two spaces, matching the history timestamp
 	/// format.
 	/// </summary>
-	public string ToString()
+	public override string ToString()
 	{
 		return Year.ToString() + "/" + 
 			   Month.ToString("d2") + "/" + 

@@ -100,7 +100,7 @@ public class BaseSceneTests
 		g.dispatcher.Dispatch(GameEvents.START_LISTENER_SHOW_WIN_DONE);
 		Assert.False(button.enabled);
 		game.havePlayGamble = false;
-		rng.sumWinAmount = 500;
+		rng.sumWinAmount = 50000;
 		g.dispatcher.Dispatch(GameEvents.START_LISTENER_SHOW_WIN_DONE);
 		Assert.False(button.enabled);
 		rng.sumWinAmount = 100;

@@ -100,7 +100,7 @@ public class RecoveryTests
 		Assert.Equal(2, game.betIndex);
 		Assert.Equal(75, game.bet);
 		Assert.Equal(2, game.gambleMaxTimesLimit);
-		Assert.Equal(500UL, game.gambleWinLimit);
+		Assert.Equal(10000UL, game.gambleWinLimit);
 		Assert.Equal(0.05, game.denom);
 		Assert.Equal(7U, history.win);
 		Assert.Same(kept, rng.baseGameRNG);

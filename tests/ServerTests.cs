@@ -141,7 +141,6 @@ public class ServerTests
 		{
 			PlayerTrackingSystem.WebSocketClient client = new PlayerTrackingSystem.WebSocketClient();
 			client.connect(url);
-			client.myThread.IsBackground = true;
 			// Sent again until it arrives: the server drops a message that comes while it opens.
 			Game.Pump(() =>
 			{
@@ -150,6 +149,12 @@ public class ServerTests
 				System.Threading.Thread.Sleep(20);
 				return Recorder.got.Contains("meters");
 			});
+
+			// Connecting again ends the first thread; neither keeps the program running.
+			System.Threading.Thread first = client.myThread;
+			Assert.True(first.IsBackground);
+			client.connect(url);
+			Assert.False(first.IsAlive);
 		}
 		finally
 		{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static GamesEvent;
@@ -9,13 +10,18 @@ public class StartTests
 	[Fact]
 	public void LoginSetsTheSettingsAndTheBaseGameStarts()
 	{
-		Game g = new Game();
+		Game g = new Game(toBase: false);
+		g.WaitFor(GameEvents.GET_BUNDLE);
+		// The login is handled and the strips are asked for: their answer is awaited.
+		Assert.True((bool)typeof(OnlineWebSocket).GetField("waitResponse", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g.Get<IWebSocket>()));
+		g.WaitFor(GameEvents.ON_BASE_GAME);
 		IGameData game = g.Get<IGameData>();
 		Assert.Equal(100.0, game.cash);
 		Assert.Equal(10000, game.credit);
 		Assert.Equal(25, game.bet);
 		Assert.Equal(0.01, game.denom);
-		Assert.Equal(500UL, game.gambleWinLimit);
+		Assert.Equal(50000UL, game.gambleWinLimit);
+		Assert.Equal(5, game.gambleMaxTimesLimit);
 		Assert.Equal(100000, g.Get<IFunctionSetting>().MaxCentLimit);
 		Assert.Equal("Grand", g.Get<IJPPoolsData>().PoolName[0]);
 		Assert.Equal(5, g.Get<IMathStrips>().freeGameStripList.Count);
@@ -33,6 +39,8 @@ public class StartTests
 		Game.Pump(() => systemobj.websocketOffLine);
 		Assert.Equal("LoginFail", systemobj.websocketOffLineErrorCode);
 		Assert.DoesNotContain(GameEvents.GET_BUNDLE, g.seen);
+		g.Run(61f);
+		Assert.Equal("LoginFail", systemobj.websocketOffLineErrorCode);
 	}
 
 	[Fact]

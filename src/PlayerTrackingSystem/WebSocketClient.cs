@@ -26,6 +26,14 @@ namespace PlayerTrackingSystem
 
         public void connect(string ServerIP)
         {
+            if (myThread != null)
+            {
+                // A new connect first stops the earlier thread and closes its socket.
+                _shouldStop = true;
+                myThread.Join();
+                ws.Close();
+                _shouldStop = false;
+            }
             ws = new global::WebSocketSharp.WebSocket(ServerIP + "/User");
             ws.OnOpen += OnOpen;
             ws.OnClose += OnClose;
@@ -34,6 +42,8 @@ namespace PlayerTrackingSystem
             ws.WaitTime = TimeSpan.FromSeconds(30);
             sendQueue = new MessageQueue();
             myThread = new Thread(new ThreadStart(Run));
+            // A background thread, so it does not keep the application running.
+            myThread.IsBackground = true;
             myThread.Start();
         }
 

@@ -152,7 +152,7 @@ namespace GameServerStandIn
                     m.Lines = new int[] { 25 };
                     m.Bets = new int[] { 1, 2, 3, 5, 10 };
                     m.CreditLimit = 100000;
-                    m.GambleLimit = 5;
+                    m.GambleLimit = 500;
                     m.WinLimit = 10000;
                     m.Denoms = new double[] { 0.01, 0.05, 0.1 };
                     loginReply.Success = true;
