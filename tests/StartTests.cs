@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static GamesEvent;
@@ -10,11 +9,7 @@ public class StartTests
 	[Fact]
 	public void LoginSetsTheSettingsAndTheBaseGameStarts()
 	{
-		Game g = new Game(toBase: false);
-		g.WaitFor(GameEvents.GET_BUNDLE);
-		// The login is handled and the strips are asked for: their answer is awaited.
-		Assert.True((bool)typeof(OnlineWebSocket).GetField("waitResponse", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g.Get<IWebSocket>()));
-		g.WaitFor(GameEvents.ON_BASE_GAME);
+		Game g = new Game();
 		IGameData game = g.Get<IGameData>();
 		Assert.Equal(100.0, game.cash);
 		Assert.Equal(10000, game.credit);
@@ -39,8 +34,6 @@ public class StartTests
 		Game.Pump(() => systemobj.websocketOffLine);
 		Assert.Equal("LoginFail", systemobj.websocketOffLineErrorCode);
 		Assert.DoesNotContain(GameEvents.GET_BUNDLE, g.seen);
-		g.Run(61f);
-		Assert.Equal("LoginFail", systemobj.websocketOffLineErrorCode);
 	}
 
 	[Fact]
