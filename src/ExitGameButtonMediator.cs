@@ -44,8 +44,7 @@ public class ExitGameButtonMediator : CommonMediator
 	/// OnRegister, so it must run after GetComponent there.
 	/// </summary>
 	void initObjData(){
-		Texture2D tex = null;
-		tex = objs.baseGameBundle.LoadAsset<Texture2D> ("exit_game_yes_button");
+		Texture2D tex = objs.baseGameBundle.LoadAsset<Texture2D> ("exit_game_yes_button");
 		sr.sprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 		tex = null;
 	}

@@ -19,7 +19,6 @@ public class GemFreeTimesTypeJMediato : FreeTimesTypeJMediator
         times.sprite = Sprite.Create(t2d, new Rect(0, 0, t2d.width, t2d.height), new Vector2(0.5f, 0.5f));
         t2d = null;
 
-        t2d = null;
         Listen(true);
         initObjData();
 

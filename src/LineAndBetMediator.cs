@@ -65,8 +65,7 @@ public class LineAndBetMediator : CommonMediator
 
 	protected virtual void initObjData(){
 		bet.text = string.Format ("{0:#,0}", game.betList [(int)game.betIndex]);
-		Texture2D tex = null;
-		tex = objs.baseGameBundle.LoadAsset<Texture2D> ("bet_btn_text");
+		Texture2D tex = objs.baseGameBundle.LoadAsset<Texture2D> ("bet_btn_text");
 		btnTitleSr.sprite = Sprite.Create (tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 		tex = null;
 	}

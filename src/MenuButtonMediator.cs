@@ -57,8 +57,7 @@ public class MenuButtonMediator : CommonMediator
 	}
 
 	void initObjData(){
-		Texture2D tex = null;
-		tex = objs.baseGameBundle.LoadAsset<Texture2D> ("menu_btn_text");
+		Texture2D tex = objs.baseGameBundle.LoadAsset<Texture2D> ("menu_btn_text");
 		btnTitleSr.sprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 		tex = null;
 	}
