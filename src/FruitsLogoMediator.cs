@@ -12,7 +12,7 @@ public class FruitsLogoMediator : LogoMediator
     protected AudioSource audio;
     protected AudioClip[] backgroundAudios;
     protected IEnumerator audioLoop;
-    private System.Random action;
+    private System.Random random;
     private int nowPlayIndex;
     private bool isPlayBG;
     //Interface Methods
@@ -44,7 +44,7 @@ public class FruitsLogoMediator : LogoMediator
         index = 0;
 
         Listen(true);
-        action = new System.Random();
+        random = new System.Random();
         loop = loopPlay();
         view.StartCoroutine(loop);
         audioLoop = audioLoopPlay();
@@ -81,7 +81,7 @@ public class FruitsLogoMediator : LogoMediator
     {
         // Next(1, 11) gives one of the numbered clips in slots 1 to 10, never the looped main
         // track in slot 0.
-        nowPlayIndex = action.Next(1, 11);
+        nowPlayIndex = random.Next(1, 11);
         audio.clip = backgroundAudios[nowPlayIndex];
         audio.loop = false;
         audio.volume = game.voiceLevel;
@@ -103,11 +103,11 @@ public class FruitsLogoMediator : LogoMediator
                 isPlayBG = false;
                 // Next(1, 3) gives 1 or 2, so a 60 s main track runs 60 s or 120 s before the next
                 // random clip.
-                yield return new WaitForSeconds(action.Next(1, 3) * backgroundAudios[nowPlayIndex].length);
+                yield return new WaitForSeconds(random.Next(1, 3) * backgroundAudios[nowPlayIndex].length);
             }
             else
             {
-                nowPlayIndex = action.Next(1, 10);
+                nowPlayIndex = random.Next(1, 10);
                 audio.clip = backgroundAudios[nowPlayIndex];
                 audio.loop = false;
                 audio.volume = game.voiceLevel;

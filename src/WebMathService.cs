@@ -87,12 +87,12 @@ public class WebMathService : IMathService
 
     public uint[] GetFreeSpinMultipliers()
     {
-        PlayerRequestLuckyGameSelect he = new PlayerRequestLuckyGameSelect();
-        he.Type = "PlayerRequestLuckyGameSelect";
-        he.Credit = game.cash;
-        he.SelectType = "Multiplier";
-        he.SelectIndex = rng.freeGameMultiplierSelect;
-        websocket.SendData(JSONHelper.Serialize(he));
+        PlayerRequestLuckyGameSelect selectMsg = new PlayerRequestLuckyGameSelect();
+        selectMsg.Type = "PlayerRequestLuckyGameSelect";
+        selectMsg.Credit = game.cash;
+        selectMsg.SelectType = "Multiplier";
+        selectMsg.SelectIndex = rng.freeGameMultiplierSelect;
+        websocket.SendData(JSONHelper.Serialize(selectMsg));
         websocket.setWaitResponse();
         state.gameSelectState = GameSelectState.Multiplier;
         return null;
@@ -100,12 +100,12 @@ public class WebMathService : IMathService
 
     public int[] GetFreeSpinTimes()
     {
-        PlayerRequestLuckyGameSelect he = new PlayerRequestLuckyGameSelect();
-        he.Type = "PlayerRequestLuckyGameSelect";
-        he.Credit = game.cash;
-        he.SelectType = "Times";
-        he.SelectIndex = rng.freeSpinTimeSelect;
-        websocket.SendData(JSONHelper.Serialize(he));
+        PlayerRequestLuckyGameSelect selectMsg = new PlayerRequestLuckyGameSelect();
+        selectMsg.Type = "PlayerRequestLuckyGameSelect";
+        selectMsg.Credit = game.cash;
+        selectMsg.SelectType = "Times";
+        selectMsg.SelectIndex = rng.freeSpinTimeSelect;
+        websocket.SendData(JSONHelper.Serialize(selectMsg));
         websocket.setWaitResponse();
         state.gameSelectState = GameSelectState.Times;
         return rng.freeSpinTimes;
