@@ -61,7 +61,7 @@ public class OnlineWebSocket : IWebSocket
     protected MonoBehaviour root;
     protected IEnumerator loop;
     protected IEnumerator sendLoop;
-    protected global::WebSocketSharp.WebSocket ws;
+    protected WebSocketSharp.WebSocket ws;
     protected AesManaged myAes;
     protected bool disposed = false;
     public Thread myThread;
@@ -76,14 +76,13 @@ public class OnlineWebSocket : IWebSocket
     protected bool waitResponse = false;
     protected float waitTimeLimit = 60f;
 
-    private static Dictionary<string, int> cd;
 #if DebugMode
     protected string key = string.Empty;
 #endif
 
     public void connect(string ServerIP)
     {
-        ws = new global::WebSocketSharp.WebSocket(ServerIP + "/User");
+        ws = new WebSocketSharp.WebSocket(ServerIP + "/User");
         ws.WaitTime = TimeSpan.FromSeconds(10);
         ws.OnOpen += OnOpen;
         ws.OnClose += OnClose;
@@ -92,7 +91,6 @@ public class OnlineWebSocket : IWebSocket
         sendQueue = new MessageQueue();
         dataQueue = new MessageQueue();
         myAes = new AesManaged();
-        byte[] mykey = myAes.Key;
         ws_state.ConnectState = 0;
         systemobj.WebsocketReady = false;
         ws.Connect();
@@ -139,8 +137,7 @@ public class OnlineWebSocket : IWebSocket
             if (dataQueue.Count() > 0)
             {
                 string temp = Decryptor((string)dataQueue.Dequeue());
-                RecvType msg = new RecvType();
-                msg = JSONHelper.Deserialize<RecvType>(temp);
+                RecvType msg = JSONHelper.Deserialize<RecvType>(temp);
                 switch (msg.Type)
                 {
                     case "ServerResponseLogin":
@@ -294,7 +291,7 @@ public class OnlineWebSocket : IWebSocket
         waitTime = waitTimeLimit;
     }
 
-    protected void OnMessage(object sender, global::WebSocketSharp.MessageEventArgs e)
+    protected void OnMessage(object sender, WebSocketSharp.MessageEventArgs e)
     {
         dataQueue.Enqueue(e.Data);
     }
@@ -326,7 +323,7 @@ public class OnlineWebSocket : IWebSocket
         systemobj.websocketOffLineErrorCode = errorMsg;
         waitResponse = false;
     }
-    protected void OnClose(object sender, global::WebSocketSharp.CloseEventArgs e)
+    protected void OnClose(object sender, WebSocketSharp.CloseEventArgs e)
     {
         ws_state.ConnectState = 0;
         systemobj.WebsocketReady = false;
@@ -338,7 +335,7 @@ public class OnlineWebSocket : IWebSocket
         systemobj.websocketOffLineErrorCode = "Link OnClose";
     }
 
-    protected void OnError(object sender, global::WebSocketSharp.ErrorEventArgs e)
+    protected void OnError(object sender, WebSocketSharp.ErrorEventArgs e)
     {
         ws_state.ConnectState = 0;
         systemobj.WebsocketReady = false;

@@ -14,7 +14,7 @@ namespace PlayerTrackingSystem
 {
     public class WebSocketClient
     {
-        private global::WebSocketSharp.WebSocket ws;
+        private WebSocketSharp.WebSocket ws;
         private MessageQueue sendQueue;
         public Thread myThread;
         private volatile bool _shouldStop;
@@ -34,7 +34,7 @@ namespace PlayerTrackingSystem
                 ws.Close();
                 _shouldStop = false;
             }
-            ws = new global::WebSocketSharp.WebSocket(ServerIP + "/User");
+            ws = new WebSocketSharp.WebSocket(ServerIP + "/User");
             ws.OnOpen += OnOpen;
             ws.OnClose += OnClose;
             ws.OnError += OnError;
@@ -71,16 +71,16 @@ namespace PlayerTrackingSystem
         {
         }
 
-        private void OnMessage(object sender, global::WebSocketSharp.MessageEventArgs e)
+        private void OnMessage(object sender, WebSocketSharp.MessageEventArgs e)
         {
         }
 
-        private void OnClose(object sender, global::WebSocketSharp.CloseEventArgs e)
+        private void OnClose(object sender, WebSocketSharp.CloseEventArgs e)
         {
             connecting = false;
         }
 
-        private void OnError(object sender, global::WebSocketSharp.ErrorEventArgs e)
+        private void OnError(object sender, WebSocketSharp.ErrorEventArgs e)
         {
         }
 
