@@ -40,7 +40,7 @@ public class GameMenuChangeSetCommand : EventCommand
 			{
 				game.betIndex = (byte)(game.betList.Length - 1);
 			}
-			game.bet = (int)(game.betList[game.betIndex] * game.line);
+			game.bet = game.betList[game.betIndex] * game.line;
 		}
 
 		// When the current denom is disabled, the first enabled one is chosen. If none is enabled,

@@ -55,7 +55,7 @@ public class LineAndBetMediator : CommonMediator
 	protected void onChangeBet(){		
 		// Formats with thousands separators and no decimals, e.g. 2500 shows as "2,500". betIndex
 		// must be within betList.
-		bet.text = string.Format ("{0:#,0}", game.betList [(int)game.betIndex]);
+		bet.text = string.Format ("{0:#,0}", game.betList [game.betIndex]);
 	}
 
 	protected void playAudio(){
@@ -64,7 +64,7 @@ public class LineAndBetMediator : CommonMediator
 	}
 
 	protected virtual void initObjData(){
-		bet.text = string.Format ("{0:#,0}", game.betList [(int)game.betIndex]);
+		bet.text = string.Format ("{0:#,0}", game.betList [game.betIndex]);
 		Texture2D tex = objs.baseGameBundle.LoadAsset<Texture2D> ("bet_btn_text");
 		btnTitleSr.sprite = Sprite.Create (tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 		tex = null;

@@ -34,7 +34,6 @@ public class RollWinTime : IRollWinTime
 	/// </summary>
 	public float getJPRollingTimeByWinAmount( double winAmount )
 	{
-		float rollingTime = 5f;
-		return rollingTime;
+		return 5f;
 	}
 }
