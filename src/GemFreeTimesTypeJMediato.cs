@@ -48,7 +48,7 @@ public class GemFreeTimesTypeJMediato : FreeTimesTypeJMediator
     protected override void initObjData()
     {
         //Recovery Mode
-        if (recoveryState.needRecovery && recoveryState.currentScene == 3)
+        if (recoveryState.needRecovery && recoveryState.currentScene == (int)GamesEvent.GameScenes.FREE_GAME)
         {
             timesText.text = rng.alreadyPlayFreeTimes.ToString();
             maxTimesText.text = rng.freeSpinTimes[rng.freeSpinTimeSelect].ToString();

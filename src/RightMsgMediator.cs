@@ -82,11 +82,11 @@ public class RightMsgMediator : CommonMediator
         {
             // Recovery sets the bet prompt only for these two state codes. For any other code the
             // TextMesh keeps its current text.
-            if (recoveryState.currentState == 0)
+            if (recoveryState.currentState == (int)GamesEvent.GameStates.GAME_IDLE)
             {
                 txt.text = getSpinMsgByLanguage();
             }
-            else if (recoveryState.currentState == 6)
+            else if (recoveryState.currentState == (int)GamesEvent.GameStates.REEL_ROLLING)
             {
                 txt.text = getSpinMsgByLanguage();
             }
